@@ -120,7 +120,7 @@ public class DominoAchievement : SingletonMonoBehaviour<DominoAchievement>{
 			//로컬에 달성했다고 되어있는 업적은 다시 보고
 			for(int i = 1; i <= 12; ++i){
 				if(SaveDataManager.GetBool("Achievement_" + i, false) == true){
-					Debug.Log("release::"+i);
+					UnityEngine.Debug.Log("release::"+i);
 					ReportProgress(i);
 				}
 			}

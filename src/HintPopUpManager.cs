@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using Garvevik;
 
 /// <summary>
 /// Per-stage hint popup. Hint i unlocks once the stage's play count reaches playNumCondition[i].

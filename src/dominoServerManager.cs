@@ -66,12 +66,17 @@ public class dominoServerManager : SingletonMonoBehaviour<dominoServerManager>
     {
         if (string.IsNullOrEmpty(Garvevik.SaveDataManager.user_id))
         {
-            // Init only marks sign-up as pending when no user id is saved. OnSignUp and OnError
-            // clear the mark.
+            // Without a saved user id Init sends the sign-up and marks it pending. OnSignUp and
+            // OnError clear the mark.
             if (!isInSignUp) {
                 isInSignUp = true;
                 //アプリ起動時にログインを行うので、ログイン中にSignUpは走らせない
+                Garvevik.ServerManager.SignUp(OnSignUp, OnError);
             }
+        }
+        else
+        {
+            Garvevik.ServerManager.StatusCheck(OnStatusCheck, OnError_StatusCheck);
         }
 
         hasChecked = true;

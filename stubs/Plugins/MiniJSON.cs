@@ -1,0 +1,10 @@
+// Stands in for the MiniJSON serializer: Json.Serialize hands on to System.Text.Json.
+using System.Text.Json;
+
+namespace MiniJSON {
+	public static class Json {
+		public static string Serialize (object obj) {
+			return JsonSerializer.Serialize(obj);
+		}
+	}
+}
