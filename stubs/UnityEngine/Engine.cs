@@ -15,6 +15,8 @@ namespace UnityEngine {
 		public static Dictionary<string, Object> ResourceOverrides { get; } = new Dictionary<string, Object>();
 		// Exceptions thrown by scripts, one line each (they are also written to Console.Error).
 		public static List<string> Errors { get; } = new List<string>();
+		// The device the game runs on, as Application.platform reports it.
+		public static RuntimePlatform Platform { get; set; } = RuntimePlatform.Android;
 		public static string PlayerPrefsPath { get { return PlayerPrefs.path; } set { PlayerPrefs.SetPath(value); } }
 
 		internal static List<GameObject> objects = new List<GameObject>();	// the scene, in creation order
@@ -92,6 +94,7 @@ namespace UnityEngine {
 			Input.Reset();
 			Time.Reset();
 			Quitted = false;
+			Platform = RuntimePlatform.Android;
 			PlayerPrefs.Reset();
 			ResourceOverrides.Clear();
 			Resources.cache.Clear();

@@ -119,7 +119,7 @@ namespace UnityEngine {
 	public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
 
 	public static class Application {
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+		public static RuntimePlatform platform { get { return Engine.Platform; } }
 		public static string loadedLevelName { get { return Engine.loadedLevelName; } }
 
 		// Happens at the start of the next frame.
