@@ -32,3 +32,55 @@ public class ClipEvents : MonoBehaviour {
 		clip.method = method;
 	}
 }
+
+// The hero's animator controller: its state follows the walk and fall flags, and its clips send their events.
+public class HeroClips : MonoBehaviour {
+
+	public float step = 0.4f;		// a footstep every step seconds while walking
+
+	private Animator animator;
+	private string state = "";
+	private float walked;
+
+	void Start () {
+		animator = GetComponent<Animator> ();
+	}
+
+	void Update () {
+		bool walk = animator.GetBool ("walk"), fall = animator.GetBool ("fall");
+		string next = walk ? (fall ? "HeroWalkWithoutSword" : "HeroWalk") : (fall ? "HeroTumble" : "HeroWait");
+		if (next != state) {
+			state = next;
+			animator.Play (state);
+			if (state == "HeroTumble") {
+				SendMessage ("ThrowSoundPlay", 0f);
+				SendMessage ("TumbleSoundPlay", 0f);
+			}
+		}
+		if (walk) {
+			walked += Time.deltaTime;
+			if (walked >= step) {
+				walked = 0;
+				SendMessage ("WalkSoundPlay", 0);
+			}
+		}
+	}
+}
+
+// The physics of a slider joint: while its motor runs it slides, and after a while it reaches its upper limit.
+public class SliderMotor : MonoBehaviour {
+
+	public float time = 0.5f;
+
+	private float run;
+
+	void FixedUpdate () {
+		SliderJoint2D joint = GetComponent<SliderJoint2D> ();
+		if (joint.useMotor) {
+			run += Time.deltaTime;
+			if (run >= time) {
+				joint.limitState = JointLimitState2D.UpperLimit;
+			}
+		}
+	}
+}

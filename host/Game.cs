@@ -13,8 +13,8 @@ public static class Game {
 
 	public const string Help = "commands: wait S | click NAME | press NAME | release NAME | tap X Y | tap NAME | drag FROM TO (X Y or NAME each)"
 		+ " | key Escape | pause | resume | move NAME X Y | turn NAME DEG | push NAME VX VY | show | save"
-		+ " | signin ok|fail | server error CODE ALERT(0|1) MESSAGE... | server ok | help | quit"
-		+ " (signin/server before any other command apply from launch)";
+		+ " | signin ok|fail | server error CODE ALERT(0|1) MESSAGE... | server ok | platform iphone|android | help | quit"
+		+ " (signin/server/platform before any other command apply from launch)";
 
 	// A fresh launch: the engine emptied, the game's statics new, the scenes registered, then Title.
 	public static void Boot (string prefsPath) {
@@ -67,7 +67,7 @@ public static class Game {
 
 	public static bool IsSetting (string line) {
 		string word = Words (line) [0];
-		return word == "signin" || word == "server";
+		return word == "signin" || word == "server" || word == "platform";
 	}
 
 	// The settings of the outside services, without a frame.
@@ -75,6 +75,10 @@ public static class Game {
 		string[] w = Words (line);
 		if (w [0] == "signin" && w.Length == 2 && (w [1] == "ok" || w [1] == "fail")) {
 			PlayGamesPlatform.SignInSucceeds = w [1] == "ok";
+			return true;
+		}
+		if (w [0] == "platform" && w.Length == 2 && (w [1] == "iphone" || w [1] == "android")) {
+			Engine.Platform = w [1] == "iphone" ? RuntimePlatform.IPhonePlayer : RuntimePlatform.Android;
 			return true;
 		}
 		if (w [0] == "server" && w.Length == 2 && w [1] == "ok") {
@@ -90,7 +94,7 @@ public static class Game {
 			ServerManager.Error = error;
 			return true;
 		}
-		Say ("usage: signin ok|fail | server error CODE ALERT(0|1) MESSAGE... | server ok");
+		Say ("usage: signin ok|fail | server error CODE ALERT(0|1) MESSAGE... | server ok | platform iphone|android");
 		return false;
 	}
 
@@ -177,6 +181,7 @@ public static class Game {
 			break;
 		case "signin":
 		case "server":
+		case "platform":
 			Apply (line);
 			break;
 		default:

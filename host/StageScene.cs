@@ -21,7 +21,7 @@ static class StageScene {
 		new string[] { "wheelGear", "Square", "Stick" },
 		new string[] { "Square", "elevator", "wheelGear" },
 		new string[] { "Square", "Cup", "Cannon" },
-		new string[] { "Stick", "Triangle", "PolygonBoss" },
+		new string[] { "Stick", "Triangle", "PolygonBoss", "Antenna" },
 		new string[] { "Square", "Stick", "TwoLegBoss", "Square" },
 		new string[] { "Cannon", "Square", "PolygonBoss" },
 		new string[] { "Square", "Flying", "Square", "Stick" },
@@ -242,6 +242,7 @@ static class StageScene {
 		anim.HeroAnimator = animator;
 		anim.StageManager = manager;
 		anim.heroAction = action;
+		hero.AddComponent<HeroClips> ();
 
 		GameObject sword = Build.Thing ("sword", null, 0, 0, 0.2f, 1);
 		Build.Body (sword, false);
@@ -462,6 +463,23 @@ static class StageScene {
 			Part ("elevatorHead", go.transform, x, 2.5f, 1, 1);
 			Part ("elevatorBody", go.transform, x, 1, 1, 2, true);
 			mb = go.AddComponent<ElevatorMonsterBehavior> ();
+			break;
+		case "Antenna":
+			// Its segments slide out one by one once the base tips over.
+			go = Build.Go ("Antenna" + n, null, x, 0);
+			string[] parts = { "AntennaBase", "AntennaBody1", "AntennaBody2", "AntennaHead" };
+			for (int i = 0; i < parts.Length; i++) {
+				GameObject part = Part (parts [i], go.transform, x, 0.5f + i, 1, 1);
+				Build.Body (part);
+				part.GetComponent<BoxCollider2D> ().enabled = i == 0;
+				if (i < 3) {
+					part.AddComponent<SliderJoint2D> ();
+					part.AddComponent<SliderMotor> ();
+				}
+			}
+			go.transform.FindChild ("AntennaBase").gameObject.AddComponent<antennaBaseSE> ();
+			Build.Go ("ItemSettingPoint", go.transform, 0, 4);
+			mb = go.AddComponent<AntennaMonsterBehavior> ();
 			break;
 		case "Cup":
 			go = Build.Thing ("Cup" + n, null, x, 0.75f, 2, 1.5f);

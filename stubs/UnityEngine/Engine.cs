@@ -94,7 +94,6 @@ namespace UnityEngine {
 			Input.Reset();
 			Time.Reset();
 			Quitted = false;
-			Platform = RuntimePlatform.Android;
 			PlayerPrefs.Reset();
 			ResourceOverrides.Clear();
 			Resources.cache.Clear();
