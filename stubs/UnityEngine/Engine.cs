@@ -51,6 +51,10 @@ namespace UnityEngine {
 				Load(n);
 			}
 			Input.NextFrame();
+			// The pointer events of this frame, as the EventSystem sends them.
+			List<Action> events = new List<Action>(pointerEvents);
+			pointerEvents.Clear();
+			foreach (Action e in events) e();
 			Time.Advance();
 			StartPass();
 			if (Time.timeScale > 0f) {
@@ -92,6 +96,7 @@ namespace UnityEngine {
 			routines.Clear();
 			Physics2D.contacts.Clear();
 			Input.Reset();
+			pointerEvents.Clear();
 			Time.Reset();
 			Quitted = false;
 			PlayerPrefs.Reset();
@@ -409,6 +414,7 @@ namespace UnityEngine {
 			Input.hostPos = screenPos;
 			Input.hostPressed = pressed;
 		}
+		static List<Action> pointerEvents = new List<Action>();
 		public static void PressKey (KeyCode key) { Input.pendingKeys.Add(key); }
 		public static void Scroll (float amount) { Input.pendingScroll += amount; }
 
@@ -421,18 +427,21 @@ namespace UnityEngine {
 			Step();
 		}
 
+		// Pointer down on go; the event is sent in the next frame, the one that sees the press.
 		public static void PointerDown (GameObject go) {
 			SetPointer(ScreenPoint(go), true);
 			PointerEventData ev = new PointerEventData(EventSystem.current) { position = Input.hostPos };
-			Execute<IPointerDownHandler>(go, h => h.OnPointerDown(ev));
+			pointerEvents.Add(() => Execute<IPointerDownHandler>(go, h => h.OnPointerDown(ev)));
 		}
 
-		// Pointer up, then the click (Button.onClick when interactable).
+		// Pointer up, then the click (Button.onClick when interactable), in the next frame.
 		public static void PointerUp (GameObject go) {
 			SetPointer(Input.hostPos, false);
 			PointerEventData ev = new PointerEventData(EventSystem.current) { position = Input.hostPos };
-			Execute<IPointerUpHandler>(go, h => h.OnPointerUp(ev));
-			Execute<IPointerClickHandler>(go, h => h.OnPointerClick(ev));
+			pointerEvents.Add(() => {
+				Execute<IPointerUpHandler>(go, h => h.OnPointerUp(ev));
+				Execute<IPointerClickHandler>(go, h => h.OnPointerClick(ev));
+			});
 		}
 
 		static Vector2 ScreenPoint (GameObject go) {
