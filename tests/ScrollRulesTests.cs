@@ -2,7 +2,6 @@
 using UnityEngine;
 using Xunit;
 
-[Collection ("engine")]
 public class ScrollRulesTests {
 
 	ExtInput input = new ExtInput ();
