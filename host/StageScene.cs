@@ -452,6 +452,7 @@ static class StageScene {
 			Build.Body (cannon.cannonStopper);
 			cannon.cannonStopper.AddComponent<MonsterBehavior> ();
 			GameObject bullet = Build.Thing ("Bullet", null, 0, 0, 0.4f, 0.4f);
+			bullet.tag = "fieldObject";
 			Build.Body (bullet, false);
 			Build.Circle (bullet, 0.5f);
 			bullet.AddComponent<Bullet> ().deathSprite = Build.Art ("BulletDead");
