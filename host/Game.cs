@@ -11,7 +11,7 @@ using GooglePlayGames;
 
 public static class Game {
 
-	public const string Help = "commands: wait S | click NAME | press NAME | release NAME | tap X Y | tap NAME | drag FROM TO (X Y or NAME each)"
+	public const string Help = "commands: wait S | click NAME | press NAME | release NAME | tap X Y | tap NAME | drag FROM TO | flick FROM TO (X Y or NAME each)"
 		+ " | key Escape | pause | resume | move NAME X Y | turn NAME DEG | push NAME VX VY | show | save"
 		+ " | signin ok|fail | server error CODE ALERT(0|1) MESSAGE... | server ok | platform iphone|android | help | quit"
 		+ " (signin/server/platform before any other command apply from launch)";
@@ -148,6 +148,7 @@ public static class Game {
 			}
 			break;
 		case "drag":
+		case "flick":
 			Drag (w);
 			return true;
 		case "key":
@@ -233,12 +234,14 @@ public static class Game {
 			Engine.Step ();
 			return;
 		}
+		// A drag rests over its end before letting go; a flick lets go while still moving.
+		bool flick = w [0] == "flick";
 		Engine.SetPointer (from, true);
 		Engine.Step ();
-		for (int i = 1; i <= 15; i++) {
+		for (int i = 1; i <= (flick ? 4 : 15); i++) {
 			int k = toAt;
 			Point (w, ref k, out to);
-			Engine.SetPointer (Vector2.Lerp (from, to, Math.Min (i / 10f, 1f)), true);
+			Engine.SetPointer (Vector2.Lerp (from, to, Math.Min (i / (flick ? 5f : 10f), 1f)), true);
 			Engine.Step ();
 		}
 		Engine.SetPointer (to, false);
@@ -366,7 +369,7 @@ public static class Game {
 			return true;
 		}
 		if (i >= w.Length) {
-			Say ("usage: " + w [0] + (w [0] == "drag" ? " FROM TO" : " X Y | NAME"));
+			Say ("usage: " + w [0] + (w [0] == "tap" ? " X Y | NAME" : " FROM TO"));
 			return false;
 		}
 		GameObject go = Find (w [i++]);

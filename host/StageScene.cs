@@ -349,7 +349,7 @@ static class StageScene {
 	static void FlagPole (float x) {
 		GameObject pole = Build.Thing ("flagPole", null, x, 1.5f, 0.2f, 3);
 		pole.tag = "fieldObject";
-		Build.Body (pole);
+		Build.Body (pole, false);
 		pole.AddComponent<EdgeCollider2D> ().points = new Vector2[] { new Vector2 (0, -0.48f), new Vector2 (0, 0.5f) };
 		pole.AddComponent<antennaBaseSE> ();
 		GameObject flag = Build.Thing ("Flag", null, x + 0.5f, 2.6f, 0.8f, 0.5f);

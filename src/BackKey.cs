@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The back key (Escape). Every popup sets popUpOpening; with none open, Escape opens the scene's
-/// own question: quit on Title, back to the stage select in a stage.
+/// own question: quit on Title, back to the stage select in a stage. An open stage menu counts as open.
 /// </summary>
 public class BackKey : MonoBehaviour {
 
@@ -22,6 +22,6 @@ public class BackKey : MonoBehaviour {
 	}
 
 	void LateUpdate () {
-		wasOpening = popUpOpening;
+		wasOpening = popUpOpening || MenuPopUpManager.openFlag;
 	}
 }

@@ -32,10 +32,11 @@ public class ResultPopUpManager : MonoBehaviour
 				SaveDataManager.SetInt ("SAVE_COIN" + stage + "_" + i, 1);
 			}
 		}
-		// Clearing the newest open stage opens the next one, whose unlock plays once.
-		if (stage == SaveDataManager.GetInt ("STAGE_RELEASE", 1) && stage < MAX_STAGE) {
+		// Clearing the newest open stage opens the next one, whose unlock plays once; after the last
+		// stage the value stands for all cleared.
+		if (stage == SaveDataManager.GetInt ("STAGE_RELEASE", 1)) {
 			SaveDataManager.SetInt ("STAGE_RELEASE", stage + 1);
-			SaveDataManager.SetInt ("STAGE_RELEASE_FIRST", 1);
+			SaveDataManager.SetInt ("STAGE_RELEASE_FIRST", stage < MAX_STAGE ? 1 : 0);
 		}
 		resultPopUp.gameObject.SetActive (true);
 		resultPopUp.transform.localScale = new Vector3 (resultPopUp.transform.localScale.x, 0f, resultPopUp.transform.localScale.z);

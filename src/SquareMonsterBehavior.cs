@@ -97,7 +97,7 @@ public class SquareMonsterBehavior : MonsterBehavior
                 {
                     this.setDeath(true);
                 }
-                else if (other.tag == "monster" && other.transform.GetComponent<MonsterBehavior>().death)
+                else if (other.tag == "monster" && gameManager.getMonsterBehavior(other.transform).death)
                 {
                     this.setDeath(true);
                 }

@@ -106,7 +106,7 @@ public class TriangleMonsterBehavior : MonsterBehavior
             {
                 this.setDeath(true);
             }
-            else if (other.transform.tag == "monster" && other.transform.GetComponent<MonsterBehavior>().death)
+            else if (other.transform.tag == "monster" && gameManager.getMonsterBehavior(other.transform).death)
             {
                 this.setDeath(true);
             }

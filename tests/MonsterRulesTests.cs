@@ -37,6 +37,10 @@ public class MonsterRulesTests {
 	[Fact]
 	public void ATriangleDiesOnlyByTouchingTheFieldOrADeadMonster () {
 		Stage.Enter (16);
+		// A part of a monster, with its own body, is looked up as that monster.
+		Play.Do ("move Triangle2 20 1", "wait 0.1");
+		Assert.Empty (Engine.Errors);
+		Assert.False (M ("Triangle2").death);
 		Play.Do ("turn Triangle2 80", "wait 0.1");
 		Assert.False (M ("Triangle2").death);
 		Play.Do ("move Triangle2 8 1", "wait 0.1");
@@ -164,6 +168,8 @@ public class MonsterRulesTests {
 		Assert.True (M ("TwoLegBoss2").death);
 		Assert.False (Play.Get<GeneralMonsterSE> ("RightLeg").SoundFlag);
 		Assert.True (Leads ("Body"));
+		Play.Do ("move Square3 13.2 1", "wait 0.1");
+		Assert.True (M ("Square3").death);
 	}
 
 	[Fact]

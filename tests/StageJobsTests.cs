@@ -179,7 +179,7 @@ public class StageJobsTests {
 		Stage.Start ();
 		Play.Do ("turn Square1 90", "turn Stick2 90", "wait 3", "move lastShooting(Clone) 20 4.75", "wait 6.5");
 		Assert.True (Stage.Shown ("ResultPopUp"));
-		Assert.Equal (20, Play.Pref ("STAGE_RELEASE"));
+		Assert.Equal (21, Play.Pref ("STAGE_RELEASE"));
 		Assert.Equal (0, Play.Pref ("STAGE_RELEASE_FIRST"));
 		Play.Forget ();
 		Play.Do ("click NextBtn", "wait 1");
@@ -195,6 +195,8 @@ public class StageJobsTests {
 		Assert.DoesNotContain ("scene: Title", Play.Seen);
 		Play.Do ("click PopUpTap", "wait 0.1");
 		Assert.Contains ("scene: Title", Play.Seen);
+		Play.Do ("wait 0.6", "click GooglePlusBtn", "pause", "resume");
+		Assert.Equal (1, Play.Seen.Split ("achievement: ACHIEVEMENT_ID_6\n").Length - 1);
 	}
 
 	[Fact]

@@ -57,7 +57,7 @@ public class StageSelectJobsTests {
 		Assert.False (Interactable (2));
 		Assert.True (Play.Find ("StageSelectArrow").activeSelf);
 		Assert.Equal (Play.Find ("Stg1Btn").transform.position, Play.Find ("Character").transform.position);
-		ToStageSelect (Play.Saved ("STAGE_RELEASE", 20));
+		ToStageSelect (Play.Saved ("STAGE_RELEASE", 21));
 		Assert.True (Interactable (20));
 	}
 
@@ -222,6 +222,7 @@ public class StageSelectJobsTests {
 		Play.Forget ();
 		Play.Do ("move Flag 10 -3", "move Square1 10 -7", "move elevatorBody 12 -7");
 		Assert.Contains ("sound: se45", Play.Seen);
+		Assert.False (Play.Get<Rigidbody2D> ("Flag").isKinematic);
 		Assert.False (Play.Find ("Square1").activeSelf);
 		Assert.True (Play.Find ("elevatorBody").activeSelf);
 		ToStageSelect (Play.Saved ("STAGE_RELEASE", 17), Play.Saved ("STAGE_NOW", 17));

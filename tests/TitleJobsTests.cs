@@ -128,6 +128,12 @@ public class TitleJobsTests {
 		Assert.False (Play.Find ("GameEndGuard").activeSelf);
 		Play.Do ("key Escape", "wait 0.4");
 		Assert.True (Play.Find ("GameEndGuard").activeSelf);
+		// A popup opened from the stage menu: the Escape after it only closes the menu.
+		Stage.Enter (6);
+		Play.Do ("click MenuBtn", "wait 0.5", "click TitleBackBtn", "wait 0.6", "click TitleBackNoBtn", "wait 0.4", "key Escape", "wait 0.5");
+		Assert.False (MenuPopUpManager.openFlag);
+		Assert.False (Stage.Shown ("TitleBackPopUp"));
+		Assert.Equal (1f, Time.timeScale);
 	}
 
 	[Fact]
