@@ -114,7 +114,7 @@ public static class Game {
 			Engine.Wait (Math.Max (Number (w, 1, 0.02f), 0.02f));
 			return true;
 		case "click":
-			// As Engine.Click: down, a frame, up (and the click), a frame.
+			// Down, a frame, up (and the click), a frame.
 			GameObject button = Ui (Rest (w, 1));
 			if (button != null) {
 				Engine.PointerDown (button);

@@ -23,19 +23,11 @@ namespace Garvevik
 	public static class Debug
 	{
 		public static void Log (object msg) {
-			Output (new LogObj { lv = DebugLogType.Normal, msg = msg.ToString () });
+			UnityEngine.Debug.Log (msg);
 		}
 
 		public static void LogError (object msg) {
-			Output (new LogObj { lv = DebugLogType.Error, msg = msg.ToString () });
-		}
-
-		static void Output (LogObj log) {
-			if (log.lv == DebugLogType.Error) {
-				UnityEngine.Debug.LogError (log.msg);
-			} else {
-				UnityEngine.Debug.Log (log.msg);
-			}
+			UnityEngine.Debug.LogError (msg);
 		}
 	}
 }

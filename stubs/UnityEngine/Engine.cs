@@ -416,16 +416,8 @@ namespace UnityEngine {
 		}
 		static List<Action> pointerEvents = new List<Action>();
 		public static void PressKey (KeyCode key) { Input.pendingKeys.Add(key); }
-		public static void Scroll (float amount) { Input.pendingScroll += amount; }
 
 		// ---- UI pointer events ----
-
-		public static void Click (GameObject go) {
-			PointerDown(go);
-			Step();
-			PointerUp(go);
-			Step();
-		}
 
 		// Pointer down on go; the event is sent in the next frame, the one that sees the press.
 		public static void PointerDown (GameObject go) {

@@ -9,7 +9,7 @@ namespace UnityEngine {
 
 	// Fixed frames of 0.02 s unscaled.
 	public static class Time {
-		internal static double now, unscaled, levelLoad;
+		internal static double now, levelLoad;
 		static float scale = 1f;
 
 		public static float time { get { return (float)now; } }
@@ -17,7 +17,6 @@ namespace UnityEngine {
 		public static float unscaledDeltaTime { get; internal set; }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float timeScale { get { return scale; } set { scale = value < 0f ? 0f : value; } }
-		public static float realtimeSinceStartup { get { return (float)unscaled; } }
 		public static float timeSinceLevelLoad { get { return (float)(now - levelLoad); } }
 		public static int frameCount { get; internal set; }
 
@@ -25,11 +24,10 @@ namespace UnityEngine {
 			deltaTime = 0.02f * scale;
 			unscaledDeltaTime = 0.02f;
 			now += 0.02 * scale;
-			unscaled += 0.02;
 		}
 
 		internal static void Reset () {
-			now = unscaled = levelLoad = 0;
+			now = levelLoad = 0;
 			scale = 1f;
 			deltaTime = unscaledDeltaTime = 0f;
 			fixedDeltaTime = 0.02f;
@@ -53,11 +51,9 @@ namespace UnityEngine {
 		internal static Vector2 hostPos;
 		internal static bool hostPressed;
 		internal static HashSet<KeyCode> pendingKeys = new HashSet<KeyCode>();
-		internal static float pendingScroll;
 		static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		static Vector2 pos, delta;
 		static bool pressed, down, up;
-		static float scroll;
 		static Touch[] touchList = new Touch[0];
 
 		public static bool multiTouchEnabled { get; set; } = true;
@@ -77,8 +73,6 @@ namespace UnityEngine {
 			} else touchList = new Touch[0];
 			keysDown = new HashSet<KeyCode>(pendingKeys);
 			pendingKeys.Clear();
-			scroll = pendingScroll;
-			pendingScroll = 0f;
 		}
 
 		internal static void Reset () {
@@ -86,7 +80,6 @@ namespace UnityEngine {
 			hostPressed = pressed = down = up = false;
 			pendingKeys.Clear();
 			keysDown.Clear();
-			pendingScroll = scroll = 0f;
 			touchList = new Touch[0];
 			multiTouchEnabled = true;
 		}
@@ -100,12 +93,11 @@ namespace UnityEngine {
 		public static Touch GetTouch (int index) { return touchList[index]; }
 		public static bool GetKeyDown (KeyCode key) { return keysDown.Contains(key); }
 
-		// "Mouse X"/"Mouse Y": pointer delta * 0.1; "Mouse ScrollWheel": the host's scroll.
+		// "Mouse X"/"Mouse Y": pointer delta * 0.1; there is no scroll wheel.
 		public static float GetAxis (string axisName) {
 			switch (axisName) {
 			case "Mouse X": return delta.x * 0.1f;
 			case "Mouse Y": return delta.y * 0.1f;
-			case "Mouse ScrollWheel": return scroll;
 			}
 			return 0f;
 		}
@@ -136,21 +128,18 @@ namespace UnityEngine {
 	// The log goes to Console.Error, not to the player's output.
 	public static class Debug {
 		public static void Log (object message) { Write(message); }
-		public static void LogWarning (object message) { Write(message); }
 		public static void LogError (object message) { Write(message); }
 		static void Write (object message) { Console.Error.WriteLine(message == null ? "Null" : message.ToString()); }
 	}
 
-	// In memory; the file (Engine.PlayerPrefsPath) holds one "key<TAB>type<TAB>value" a line, type i, f or s.
+	// In memory; the file (Engine.PlayerPrefsPath) holds one "key<TAB>type<TAB>value" a line, type i or s.
 	public static class PlayerPrefs {
 		static SortedDictionary<string, object> data = new SortedDictionary<string, object>(StringComparer.Ordinal);
 		internal static string path;
 
 		public static int GetInt (string key, int defaultValue = 0) { object v; return data.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
-		public static float GetFloat (string key, float defaultValue = 0f) { object v; return data.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
 		public static string GetString (string key, string defaultValue = "") { object v; return data.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
 		public static void SetInt (string key, int value) { data[key] = value; }
-		public static void SetFloat (string key, float value) { data[key] = value; }
 		public static void SetString (string key, string value) { data[key] = value ?? ""; }
 		public static bool HasKey (string key) { return data.ContainsKey(key); }
 		public static void DeleteKey (string key) { data.Remove(key); }
@@ -160,9 +149,8 @@ namespace UnityEngine {
 			if (path == null) return;
 			StringBuilder sb = new StringBuilder();
 			foreach (KeyValuePair<string, object> kv in data) {
-				string type = kv.Value is int ? "i" : (kv.Value is float ? "f" : "s");
-				string value = kv.Value is float ? ((float)kv.Value).ToString("R", CultureInfo.InvariantCulture)
-					: Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
+				string type = kv.Value is int ? "i" : "s";
+				string value = Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
 				sb.Append(Escape(kv.Key)).Append('\t').Append(type).Append('\t').Append(Escape(value)).Append('\n');
 			}
 			string dir = Path.GetDirectoryName(Path.GetFullPath(path));
@@ -180,7 +168,6 @@ namespace UnityEngine {
 				if (f.Length != 3) continue;
 				string key = Unescape(f[0]), value = Unescape(f[2]);
 				if (f[1] == "i") data[key] = int.Parse(value, CultureInfo.InvariantCulture);
-				else if (f[1] == "f") data[key] = float.Parse(value, CultureInfo.InvariantCulture);
 				else data[key] = value;
 			}
 		}
