@@ -19,11 +19,9 @@ public class CannonBehavior : MonsterBehavior {
 	// Use this for initialization
 	void Start () {
 		initializeMonster ();
-		// This reads cannonStopper before FindChild assigns it, so the inspector reference must
-		// already be set.
-		winningNodeOffset = new Vector3 (cannonStopper.transform.position.x - this.transform.position.x, 4f, 0f);
 		Gun = this.transform.FindChild ("Gun").gameObject;
 		cannonStopper = this.transform.FindChild ("Stopper").gameObject;
+		winningNodeOffset = new Vector3 (cannonStopper.transform.position.x - this.transform.position.x, 4f, 0f);
 	}
 	
 	// Update is called once per frame

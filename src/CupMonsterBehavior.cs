@@ -66,10 +66,8 @@ public class CupMonsterBehavior : StickMonsterBehavior {
 		if(activeLittleBall!=null){
 			if(active && !gameManager.activated.Contains(activeLittleBall))
 				gameManager.activated.Insert(0, activeLittleBall);
-			// Removal covers only the current tracked ball; any ball tracked earlier stays in the
-			// list.
 			if(!active)//gameObject is deactivated
-				gameManager.activated.Remove(activeLittleBall);
+				foreach(Transform lb in littleBalls) gameManager.activated.Remove(lb);
 		}
 	}
 }

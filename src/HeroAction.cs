@@ -95,7 +95,7 @@ public class HeroAction : MonoBehaviour {
 
 				// Shifts the hero only vertically, so the collider's bottom edge lands on the
 				// curve height computed above.
-				transform.position += new Vector3 (0, y - (transform.position.y + GetComponent<BoxCollider2D> ().offset.y * transform.localScale.y - GetComponent<BoxCollider2D> ().size.y * transform.localScale.x / 2 - jumpHighest.position.y), 0);
+				transform.position += new Vector3 (0, y - (transform.position.y + GetComponent<BoxCollider2D> ().offset.y * transform.localScale.y - GetComponent<BoxCollider2D> ().size.y * transform.localScale.y / 2 - jumpHighest.position.y), 0);
 			}
 		}
 

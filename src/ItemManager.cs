@@ -188,7 +188,7 @@ public class ItemManager : MonoBehaviour {
 								itemObject = null;
 							}
 
-							CameraSwipe.enabled = true;
+							CameraSwipe.enabled = !Input.GetMouseButton (0);
 						} else {
 							itemObject = null;
 						}

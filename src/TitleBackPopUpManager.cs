@@ -49,9 +49,7 @@ public class TitleBackPopUpManager : MonoBehaviour
 			stageBackPopUp.gameObject.SetActive (true);
 			// Remembers that the guard was already active so closing does not hide a guard owned
 			// by another pop-up.
-			if (popUpGuard.gameObject.activeSelf) {
-				guardFlag = true;
-			}
+			guardFlag = popUpGuard.gameObject.activeSelf;
 			popUpGuard.gameObject.SetActive (true);
 			stageBackPopUp.transform.localScale = new Vector3 (stageBackPopUp.transform.localScale.x, 0f, stageBackPopUp.transform.localScale.z);
 			//ポップアップを最前面に

@@ -40,9 +40,7 @@ public class TouchPad : MonoBehaviour
 					effectInstance[touch.fingerId] = Instantiate(effectPrefab, worldPos, transform.rotation) as GameObject;
 					effectInstance[touch.fingerId].transform.parent = transform;
 
-					// The button check uses Input.mousePosition, not this touch, so with several
-					// touches it may test a different point.
-					if(IsInteractableColliderHit(worldPos) || IsIntaractableButtonHit(Input.mousePosition)){
+					if(IsInteractableColliderHit(worldPos) || IsIntaractableButtonHit(touch.position)){
 						// The "enable" flag picks the effect variant for an interactable target
 						// before the Animator is switched on.
 						effectInstance[touch.fingerId].GetComponent<Animator>().SetBool("enable",true);

@@ -223,11 +223,11 @@ using UnityEngine.UI;
 	}
 	/// <summary>
 	/// When the fourth button is named HintBtn, sound ids are overridden: indices 3–6, 8 and 9
-	/// become 39, and index 10 becomes 21. Index 7 keeps its value. This needs at least 4 buttons
-	/// and 11 seNum entries.
+	/// become 39, and index 10 becomes 21. Index 7 keeps its value. That screen needs 11 seNum
+	/// entries.
 	/// </summary>
 	public void patch(){
-		if (buttons [3].name == "HintBtn") {
+		if (buttons.Count > 3 && buttons [3].name == "HintBtn") {
 			seNum [3] = 39;
 			seNum [4] = 39;
 			seNum [5] = 39;

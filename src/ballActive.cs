@@ -118,9 +118,7 @@ public class ballActive : ItemBehavior
         // Use the max, min to limit the scope.
         Vector3 max = clamp.GetComponent<MeshCollider>().bounds.max;
         Vector3 min = clamp.GetComponent<MeshCollider>().bounds.min;
-        // Uses the unscaled collider radius, unlike the scaled radius field, so the margin differs
-        // when the scale is not 1.
-        float r = colliderMain.radius;
+        float r = radius;
 
         temp.x = Mathf.Clamp(temp.x, min.x + r, max.x - r);
         temp.y = Mathf.Clamp(temp.y, min.y + r, max.y - r);

@@ -86,8 +86,8 @@ public class gameManager : MonoBehaviour
 
         }
 
-        // Victory holds when no listed monster is still alive. An empty monstersList therefore
-        // means immediate victory.
+        // Victory holds when no listed monster is still alive and the hero has not lost. An empty
+        // monstersList therefore means immediate victory.
         alive = false;
 
         // alive details
@@ -110,7 +110,7 @@ public class gameManager : MonoBehaviour
         }
 
         // Judge flag.
-        if (alive == false)
+        if (alive == false && lose == false)
         {
             victory = true;
         }

@@ -23,10 +23,10 @@ public class swordThrow : MonoBehaviour {
 	void Update () {
 
 		// When active and not yet listed, the sword goes to the front of gameManager.activated;
-		// otherwise Remove runs every frame.
+		// once it has stuck, it is removed.
 		if (active == true && !(gameManager.activated.Contains (transform))) {
 			gameManager.activated.Insert (0, transform);
-		} else {
+		} else if (active == false) {
 			gameManager.activated.Remove(transform);
 		}
 	}

@@ -186,10 +186,13 @@ public class MonsterRulesTests {
 		Play.Do ("wait 1.5", "move lastShooting(Clone) 20 4.75", "wait 0.1");
 		Assert.Equal (2, king.GetInteger ("kingState"));
 		Assert.Contains ("sound: se37", Play.Seen);
-		Play.Do ("wait 4.5");
+		// The hero meets the king while he falls: a miss that his fall does not turn into a clear.
+		Play.Do ("move Hero 19 2", "wait 4.4");
+		Assert.True (gameManager.lose);
 		Assert.False (M ("lastBoss").death);
-		Play.Do ("wait 0.6");
+		Play.Do ("wait 1.7");
 		Assert.True (M ("lastBoss").death);
+		Assert.False (Stage.Shown ("ResultPopUp"));
 	}
 
 	[Fact]
@@ -225,6 +228,12 @@ public class MonsterRulesTests {
 		Assert.True (camera.position.x > x);
 		Play.Do ("push Stick3 0 0", "wait 0.1");
 		Assert.True (Leads ("Square1"));
+		// A thrown sword leads all through its flight.
+		Stage.Enter (12);
+		Play.Do ("drag ItemShortStick Square3", "drag ItemBall Stick4", "click StageStartButton", "turn Stick1 90", "turn Flying2 90", "wait 3");
+		Assert.True (Leads ("sword(Clone)"));
+		Play.Do ("wait 0.02");
+		Assert.True (Leads ("sword(Clone)"));
 	}
 
 	[Fact]

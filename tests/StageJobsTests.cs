@@ -75,6 +75,10 @@ public class StageJobsTests {
 		Assert.Equal (8f, at.x, 2);
 		Assert.Equal (2.75f, at.y, 2);
 		Assert.True (start.interactable);
+		// Moving a placed item leaves the camera where it is.
+		float x = Camera.main.transform.position.x;
+		Play.Do ("drag ShortStick(Clone) 300 400", "wait 0.5");
+		Assert.Equal (x, Camera.main.transform.position.x);
 	}
 
 	[Fact]
