@@ -114,7 +114,6 @@ public class ballActive : ItemBehavior
     {
         Vector3 temp = transform.position;
 
-        CircleCollider2D colliderMain = GetComponent<CircleCollider2D>();
         // Use the max, min to limit the scope.
         Vector3 max = clamp.GetComponent<MeshCollider>().bounds.max;
         Vector3 min = clamp.GetComponent<MeshCollider>().bounds.min;
