@@ -63,9 +63,8 @@ public class CannonBehavior : MonsterBehavior {
 		// Fires only once, fireTime seconds after the cannon hits the Stopper; clearing shooting
 		// stops a repeat shot.
 		if(shooting && Time.time > shootTime + fireTime){
-			GameObject temporaryBulletHandler;	//총알을 위한 임시 게임 오브젝트
 			//총알을 만듬
-			temporaryBulletHandler = (GameObject)Instantiate(BulletPrefab, Gun.transform.position, this.transform.rotation);
+			Instantiate(BulletPrefab, Gun.transform.position, this.transform.rotation);
 
 			SingletonMonoBehaviour<SampleSoundManager>.Instance.PlaySE (19);
 			shooting = false;

@@ -71,7 +71,7 @@ public class HeroAction : MonoBehaviour {
 			if (throwSword & active) {
 				//主人公が左に移動する都合によって、若干な補正が必要する
 				throwPoint = new Vector3 (transform.position.x - 0.1f, transform.position.y + 0.1f, transform.position.z);
-				GameObject swordClone = (GameObject)Instantiate (sword, throwPoint +  new Vector3 (3.0f, -0.8f, 1.5f), transform.rotation) as GameObject;
+				Instantiate (sword, throwPoint +  new Vector3 (3.0f, -0.8f, 1.5f), transform.rotation);
 				throwSword = false;
 				// Clearing active blocks any further throw or fall for the rest of the stage.
 				active = false;
@@ -104,8 +104,7 @@ public class HeroAction : MonoBehaviour {
 		if (lastEnemy != null && lastEnemy.name == "lastBoss" && lastEnemy.GetComponent<kingBehavior> ().active) {
 
 
-			Vector3 a = new Vector3 (transform.position.x, -6.45f, transform.position.z);
-			transform.position = a;
+			transform.position = new Vector3 (transform.position.x, -6.45f, transform.position.z);
 		
 			if ( Camera.main.transform.position.x - transform.position.x > this.halfWidth +10*Camera.main.aspect ) {
 				speedX = 50;
@@ -115,7 +114,7 @@ public class HeroAction : MonoBehaviour {
 		}
 		// Spawns the final shot once, then clears the flag.
 		if (finalAttack) {
-			GameObject shootingClone = (GameObject)Instantiate (lastShooting, transform.FindChild ("throwPoint").position + new Vector3 (0f, 0f, 0f), new Quaternion (0, 0, 0, 0)) as GameObject;
+			Instantiate (lastShooting, transform.FindChild ("throwPoint").position, new Quaternion (0, 0, 0, 0));
 			finalAttack = false;
 		}
 	
@@ -161,11 +160,10 @@ public class HeroAction : MonoBehaviour {
 		if( GetComponent<EdgeCollider2D>().IsTouching(other) ){
 			if (other.tag == "monster" || other.tag == "Stopper") {
 		
-				Vector3 shootingOffset;
-				shootingOffset = new Vector3 ();
+				Vector3 shootingOffset = new Vector3 ();
 
 				MonsterBehavior monster = gameManager.getMonsterBehavior (other.transform);
-				if ((bool)monster && !monster.death) {
+				if (monster && !monster.death) {
 					gameManager.lose = true;
 					shootingOffset = monster.getNodeOffset ();
 					monster.faceHero = true;
@@ -174,7 +172,7 @@ public class HeroAction : MonoBehaviour {
 				//ゲーム負けた後、HEROとのピットによって死んだ場合。
 				if (gameManager.lose && monsterWinningAnimation==null) {
 					if (other.name.IndexOf ("Boss") < 0) {
-						monsterWinningAnimation = (GameObject)Instantiate (MonsterWinning, other.transform.position + shootingOffset, new Quaternion (0, 0, 0, 0)) as GameObject;
+						monsterWinningAnimation = (GameObject)Instantiate (MonsterWinning, other.transform.position + shootingOffset, new Quaternion (0, 0, 0, 0));
 					} 
 				}
 			}

@@ -157,18 +157,7 @@ public class ItemBehavior : MonoBehaviour
     // ほかのColliderと接しているか確
     public bool isTouching(Collider2D other)
     {
-        bool isTouched = false;
-
-        if (this.mainCollider.IsTouching(other))
-        {
-            isTouched = true;
-        }
-        else
-        {
-            isTouched = false;
-        }
-
-        return isTouched;
+        return this.mainCollider.IsTouching(other);
 
     }
     //Colliderを送る

@@ -91,7 +91,7 @@ public class ItemManager : MonoBehaviour {
 	void Update () {
 		_touchPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		if (!CameraMove.OpeningFrag) {
-			if (!stageManager.GetComponent<StageManager> ().CameraMove) {
+			if (!stageManager.CameraMove) {
 
 				if (tutorialSPanel == null || tutorialSPanel.activeSelf == false) {
 
@@ -246,7 +246,7 @@ public class ItemManager : MonoBehaviour {
 				}
 				if(IllusionPre)
 				{
-					GameObject Illusion = (GameObject)Instantiate(IllusionPre, new Vector3(ary.x,ary.y,ary.z), new Quaternion(0,0,0,0)) as GameObject;	
+					GameObject Illusion = (GameObject)Instantiate(IllusionPre, new Vector3(ary.x,ary.y,ary.z), new Quaternion(0,0,0,0));	
 					IllusionList.Add(Illusion);
 				}
 			}

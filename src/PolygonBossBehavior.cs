@@ -56,7 +56,7 @@ public class PolygonBossBehavior : MonsterBehavior
             this.playMonsterSE(0);
             this.transform.GetComponent<Rigidbody2D>().isKinematic = false;
             // Kinematic is switched off before the impulse, since a kinematic body ignores forces.
-            this.transform.GetComponent<Rigidbody2D>().AddForce(new Vector3(800, 450, 0) * 1, ForceMode2D.Impulse);
+            this.transform.GetComponent<Rigidbody2D>().AddForce(new Vector3(800, 450, 0), ForceMode2D.Impulse);
             this.addForce = false;
 
             this.soundFlag = false;

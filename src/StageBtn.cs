@@ -80,7 +80,7 @@ public class StageBtn : MonoBehaviour
 	/// second after that.
 	/// </summary>
 	void Release(){
-		GameObject starsIns = Instantiate (stars) as GameObject;//いんすたんす
+		GameObject starsIns = Instantiate (stars);//いんすたんす
 		starsIns.transform.parent = gameObject.transform;
 		starsIns.transform.localPosition = new Vector3(-12,0,0);
 		Invoke ("ReleaseButton",2.0f);

@@ -43,9 +43,7 @@ public class StageManager : MonoBehaviour {
 		// Deletes keys COIN<scene>_0 through COIN<scene>_2, for example COIN5_0 to COIN5_2 in
 		// scene 5.
 		for (int i = 0; i < 3; i++) {
-			string StageNum = "COIN" + Application.loadedLevelName + "_" + i;
-
-			Garvevik.SaveDataManager.DeleteKey (StageNum);
+			Garvevik.SaveDataManager.DeleteKey ("COIN" + Application.loadedLevelName + "_" + i);
 		}
 	}
 	void OnDestroy(){

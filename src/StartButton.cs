@@ -24,7 +24,6 @@ public class StartButton : MonoBehaviour {
 	//以下、ゲーム開始の処理。
 
 	public void OnStageStart () {
-		StageManager sManager = this.StageManager.GetComponent <StageManager> ();
 		// The scene name must be a plain integer, or int.Parse throws and the stage never starts.
 		int level = int.Parse (Application.loadedLevelName);
 

@@ -64,7 +64,7 @@ public class StickActive : ItemBehavior
             if (this.closeAt(this.settingPoint))
             {
                 this.fix = false;
-                (this.transform.GetComponent<BoxCollider2D>()).enabled = true;
+                this.transform.GetComponent<BoxCollider2D>().enabled = true;
                 this.transform.FindChild("Niya").gameObject.SetActive(false);
             }
             else
@@ -169,18 +169,7 @@ public class StickActive : ItemBehavior
     // 保存されたVector3で十分近ければtrueを返す
     public override bool closeAt(Vector3 settingPosition)
     {
-        bool result;
-
-        if ((this.transform.position - settingPosition).magnitude <= 0.05f)
-        {
-            result = true;
-        }
-        else
-        {
-            result = false;
-        }
-
-        return result;
+        return (this.transform.position - settingPosition).magnitude <= 0.05f;
     }
 
     void OnCollisionEnter2D(Collision2D other)

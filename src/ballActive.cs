@@ -117,10 +117,8 @@ public class ballActive : ItemBehavior
         // Use the max, min to limit the scope.
         Vector3 max = clamp.GetComponent<MeshCollider>().bounds.max;
         Vector3 min = clamp.GetComponent<MeshCollider>().bounds.min;
-        float r = radius;
-
-        temp.x = Mathf.Clamp(temp.x, min.x + r, max.x - r);
-        temp.y = Mathf.Clamp(temp.y, min.y + r, max.y - r);
+        temp.x = Mathf.Clamp(temp.x, min.x + radius, max.x - radius);
+        temp.y = Mathf.Clamp(temp.y, min.y + radius, max.y - radius);
 
         transform.position = temp;
     }
@@ -144,15 +142,7 @@ public class ballActive : ItemBehavior
 
 	public override bool closeAt (Vector3 settingPosition)
 	{
-		bool yes;
-
-		if ((transform.position - settingPosition).magnitude <= 0.05f) {
-			yes = true;
-		} else {
-			yes = false;
-		}
-
-		return yes;
+		return (transform.position - settingPosition).magnitude <= 0.05f;
 	}
 
 	void OnCollisionEnter2D (Collision2D other)

@@ -121,14 +121,10 @@ public class cameraControl : MonoBehaviour {
 		}else if (Input.touchCount > 1){
 
 			//pinchとよばれる、カメラ視野角度を決めるズームの処理
-			Vector2 pos1;
-			pos1 = new Vector2 ();
-			Vector2 pos2;
-			pos2 = new Vector2 ();
-			Vector2 del1;
-			del1 = new Vector2 ();
-			Vector2 del2;
-			del2 = new Vector2 ();
+			Vector2 pos1 = new Vector2 ();
+			Vector2 pos2 = new Vector2 ();
+			Vector2 del1 = new Vector2 ();
+			Vector2 del2 = new Vector2 ();
 			
 			
 			// Loop over the touches

@@ -127,20 +127,12 @@ public class dominoServerManager : SingletonMonoBehaviour<dominoServerManager>
 
     public void CopyRightDisplay()
     {
-        string browser_openURL;
-
-        browser_openURL = Garvevik.ServerManager.GetCopyRightURL();
-
-        Application.OpenURL(browser_openURL);
+        Application.OpenURL(Garvevik.ServerManager.GetCopyRightURL());
     }
 
     public void KiyakuDisplay()
     {
-        string browser_openURL;
-
-        browser_openURL = Garvevik.ServerManager.GetKiyakuURL();
-
-        Application.OpenURL(browser_openURL);
+        Application.OpenURL(Garvevik.ServerManager.GetKiyakuURL());
     }
 
     public void OnComplete(IDictionary json)

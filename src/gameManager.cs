@@ -187,15 +187,11 @@ public class gameManager : MonoBehaviour
 			item.GetComponent<Rigidbody2D> ().freezeRotation = false;
             if (item.name.IndexOf("ShortBall") >= 0)
             {
-                CircleCollider2D shortcoll = item.GetComponent<CircleCollider2D>();
-
-                shortcoll.enabled = true;
+                item.GetComponent<CircleCollider2D>().enabled = true;
             }
             else
             {
-                BoxCollider2D boxColl = item.GetComponent<BoxCollider2D>();
-
-                boxColl.enabled = true;
+                item.GetComponent<BoxCollider2D>().enabled = true;
             }
             item.GetComponent<ColFlag>().enabled = false;
 			item.transform.FindChild ("Circle").GetComponent<SpriteRenderer> ().enabled = false;
@@ -219,8 +215,7 @@ public class gameManager : MonoBehaviour
 		Transform heroTransform = GameObject.Find ("Hero").transform;
 		// Puts the camera 10 × aspect − 2 to the right of the hero and 6 above. For example, with
 		// a 16:9 aspect ratio the offset is about 15.8.
-		Vector3 cameraMovedPos = new Vector3 (heroTransform.position.x - 2 + 10 * Camera.main.aspect, heroTransform.position.y + 6, -10);
-		Camera.main.transform.position = cameraMovedPos;
+		Camera.main.transform.position = new Vector3 (heroTransform.position.x - 2 + 10 * Camera.main.aspect, heroTransform.position.y + 6, -10);
 
 		Camera.main.orthographicSize = 10;
 

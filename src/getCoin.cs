@@ -20,7 +20,7 @@ public class getCoin : MonoBehaviour
         {
             // Coins are collected only once the stage's CameraMove flag is set. Collection is
             // saved per level and coin ID as "COIN<level>_<id>" = 1.
-            if ((StageManager.GetComponent<StageManager>()).CameraMove == true)
+            if (StageManager.GetComponent<StageManager>().CameraMove == true)
             {
                 saveName = "COIN" + Application.loadedLevelName + "_" + coinID;
 
@@ -38,7 +38,7 @@ public class getCoin : MonoBehaviour
         GetComponent<Renderer>().enabled = false;
         GetComponent<CircleCollider2D>().enabled = false;
         SingletonMonoBehaviour<SampleSoundManager>.Instance.PlaySE(26);
-        ParticleSystem particle = gameObject.transform.FindChild("CoinEffect").gameObject.GetComponent("ParticleSystem") as ParticleSystem;
+        ParticleSystem particle = gameObject.transform.FindChild("CoinEffect").gameObject.GetComponent<ParticleSystem>();
 
         particle.Play();
     }
