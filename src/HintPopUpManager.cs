@@ -11,18 +11,18 @@ public class HintPopUpManager: MonoBehaviour {
 	public Button popUpGuard;
 	public Button closeBtn;
 	public Text stageNo;
-	public Text[] label = new Text[3];
-	public Text[] description = new Text[3];
-	public Text[] playNum = new Text[3];
-	public Image[] blind = new Image[3];
+	public Text[] label = new Text[HINT_NUM];
+	public Text[] description = new Text[HINT_NUM];
+	public Text[] playNum = new Text[HINT_NUM];
+	public Image[] blind = new Image[HINT_NUM];
 	public Image hintBadge;
 	public Image menuBadge;
-	public int[] playNumCondition = new int[3];
+	public int[] playNumCondition = new int[HINT_NUM];
 
 	private bool openFlag;
 	private int pageNum = 1;
 	private int MAX_PAGE_NUM = 20;
-	private string[,] descriptionData = new string[20, 3];
+	private string[,] descriptionData = new string[20, HINT_NUM];
 
 	public const int HINT_NUM = 3;
 	// Use this for initialization
