@@ -39,10 +39,10 @@ public class ScrollStageSelectManager : MonoBehaviour
 		currentStage = StageSelectManager.currentStage;//セーブヌルだと0だからなー中断しすぎたか、、
 		// Every stage button must be named "StgNBtn"; a missing name makes Find return null and
 		// throw.
-		Vector3 takasa = GameObject.Find("Stg"+currentStage+"Btn").gameObject.transform.position;
-		character.transform.position = takasa;
+		Vector3 stagePosition = GameObject.Find("Stg"+currentStage+"Btn").gameObject.transform.position;
+		character.transform.position = stagePosition;
 		character.gameObject.GetComponent<Animator>().SetBool("isBack",Garvevik.SaveDataManager.GetBool("CharacterIsBack",false));
-		sCamera.setInitialScrollPosition(takasa.x);
+		sCamera.setInitialScrollPosition(stagePosition.x);
 		// Converts the button's area number to a zero-based list index.
 		currentArea = GameObject.Find("Stg"+currentStage+"Btn").gameObject.GetComponent<StageBtn>().areaId-1;
 

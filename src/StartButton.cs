@@ -89,21 +89,21 @@ public class StartButton : MonoBehaviour {
 		gameManager.ItemsInfo.Clear ();
 		//ゲームを始める時に使うアイテムの情報を gameManager の ItemsInfo listに渡してる。
 		if (Items.Count > 0){
-			foreach (ColFlag ansNum in Items){
-				int i = -1;
-				if (ansNum.transform.name.IndexOf ("ShortStick(Clone)") >= 0){
-					i = 0;
-				}else if (ansNum.transform.name.IndexOf ("ShortBall(Clone)") >= 0 ){
-					i = 1;
-				}else if (ansNum.transform.name.IndexOf ("ShortSpear(Clone)") >= 0 ){
-					i = 2;
+			foreach (ColFlag cf in Items){
+				int kind = -1;
+				if (cf.transform.name.IndexOf ("ShortStick(Clone)") >= 0){
+					kind = 0;
+				}else if (cf.transform.name.IndexOf ("ShortBall(Clone)") >= 0 ){
+					kind = 1;
+				}else if (cf.transform.name.IndexOf ("ShortSpear(Clone)") >= 0 ){
+					kind = 2;
 				}
 				// The Quaternion is only a container: x, y, z hold the position and w holds the
 				// item kind, 0, 1 or 2, or -1 when the name matches none.
-				Quaternion iBehavior = new Quaternion ( ansNum.transform.position.x, ansNum.transform.position.y, ansNum.transform.position.z, i);
+				Quaternion itemInfo = new Quaternion ( cf.transform.position.x, cf.transform.position.y, cf.transform.position.z, kind);
 				//なぜか遅れて ColFlag オブジェクトが破棄されるので、あらかじめ position をホールド
 				
-				gameManager.ItemsInfo.Add ( iBehavior );
+				gameManager.ItemsInfo.Add ( itemInfo );
 			}
 		}
 		//ゲーム開始でイリュージョンを破棄するリスト。

@@ -48,7 +48,7 @@ public class ZukanPopUpManager : MonoBehaviour
 			closeBtn.onClick.AddListener(OnCloseBtnClick);
 		}
 		if (modoruBtn != null) {
-			modoruBtn.onClick.AddListener(OnModoruBtnBtnClick);
+			modoruBtn.onClick.AddListener(OnModoruBtnClick);
 		}
 		if (susumuBtn != null) {
 			susumuBtn.onClick.AddListener(OnSusumuBtnClick);
@@ -114,7 +114,7 @@ public class ZukanPopUpManager : MonoBehaviour
 	/// <summary>
 	/// Going back from page 1 wraps to page MAX_PAGE_NUM (28).
 	/// </summary>
-	void OnModoruBtnBtnClick(){
+	void OnModoruBtnClick(){
 		this.pageNum--;
 		if (this.pageNum < 1) {
 			this.pageNum = MAX_PAGE_NUM;

@@ -19,7 +19,7 @@ public class gameManager : MonoBehaviour
     bool alive;
     //handle manager.
     private ItemManager itemManager;
-    HeroAction helo;
+    HeroAction hero;
     //  Resource Label
     GameObject prefab;
     GameObject missLabel;
@@ -40,7 +40,7 @@ public class gameManager : MonoBehaviour
         monstersList = new ArrayList();
         // Requires a "Hero" object and the "Prefabs/MissLabel" resource to exist, otherwise this
         // throws on load.
-        helo = GameObject.Find("Hero").GetComponent<HeroAction>();
+        hero = GameObject.Find("Hero").GetComponent<HeroAction>();
         prefab = (GameObject)Resources.Load("Prefabs/MissLabel");
         missLabel = Instantiate(prefab);
     }
@@ -59,7 +59,7 @@ public class gameManager : MonoBehaviour
     {
         if(lose)
         {
-            helo.move = false;
+            hero.move = false;
         }
 
         // The "one" flag makes the miss result, sound and achievement report happen once per loss.
