@@ -1,4 +1,4 @@
-// The stage jobs (15–22, 24) played through the host's scenes: tutorial, items, start, outcome, coins, retry, menu, ending, sounds.
+// The stage jobs played through the host's scenes: tutorial, items, start, outcome, coins, retry, menu, ending, sounds.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
