@@ -19,7 +19,7 @@ public class HeroAnimationController :MonoBehaviour {
 	public AnimationClip tumble;
 	public AnimationClip walk_outsword; 
 
-	private int i;
+	private int throwCount;
 
 	// Use this for initialization
 	void Start () {
@@ -110,9 +110,9 @@ public class HeroAnimationController :MonoBehaviour {
 		SampleSoundManager.Instance.PlaySE(42);
 		// The counter makes the extra sound play only on the first throw while this component
 		// exists.
-		if(i < 1){
+		if(throwCount < 1){
 			SampleSoundManager.Instance.PlaySE(43);
-			i = i + 1 ;
+			throwCount = throwCount + 1 ;
 		}
 	}
 }

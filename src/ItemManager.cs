@@ -229,8 +229,8 @@ public class ItemManager : MonoBehaviour {
 			GameObject IllusionPre;
 			// Each entry packs position in x, y, z and item kind in w: 0 stick, 1 ball, 2 spear.
 			// Any other kind is skipped.
-			foreach (Quaternion ary in itemsInfo) {
-				switch((int)ary.w){
+			foreach (Quaternion itemInfo in itemsInfo) {
+				switch((int)itemInfo.w){
 				case 0:
 					IllusionPre = StickIllusion;
 					break;
@@ -246,7 +246,7 @@ public class ItemManager : MonoBehaviour {
 				}
 				if(IllusionPre)
 				{
-					GameObject Illusion = (GameObject)Instantiate(IllusionPre, new Vector3(ary.x,ary.y,ary.z), new Quaternion(0,0,0,0));	
+					GameObject Illusion = (GameObject)Instantiate(IllusionPre, new Vector3(itemInfo.x,itemInfo.y,itemInfo.z), new Quaternion(0,0,0,0));	
 					IllusionList.Add(Illusion);
 				}
 			}

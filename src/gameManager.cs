@@ -31,7 +31,7 @@ public class gameManager : MonoBehaviour
     
     //flag to pop message one time.
     bool showMessage = true;
-    bool one = true;
+    bool showMiss = true;
     void Awake()
     {
 		// Static state survives scene reloads, so it is reset here on every load.
@@ -62,8 +62,8 @@ public class gameManager : MonoBehaviour
             hero.move = false;
         }
 
-        // The "one" flag makes the miss result, sound and achievement report happen once per loss.
-        if (lose && one)
+        // The showMiss flag makes the miss result, sound and achievement report happen once per loss.
+        if (lose && showMiss)
         {
             //pop miss result.
 
@@ -82,7 +82,7 @@ public class gameManager : MonoBehaviour
                 SaveDataManager.SetInt("ExperiencedMiss", 1);
             }
            
-            one = false;
+            showMiss = false;
 
         }
 
