@@ -124,9 +124,6 @@ public class ItemManager : MonoBehaviour {
 							itemObject = ItemS.transform;
 						}
 						if (itemObject.name.IndexOf ("ShortStick(Clone)") >= 0 || itemObject.name.IndexOf ("ShortSpear(Clone)") >= 0 || itemObject.name.IndexOf ("ShortBall(Clone)") >= 0) {
-							// Camera swiping is off while an item is held, so a drag never scrolls
-							// the view.
-							CameraSwipe.enabled = false;
 							if (Input.GetMouseButton (0)) {
 								//マウスボタンが押されたとき
 								if (Input.GetMouseButtonDown (0)) {
@@ -188,6 +185,8 @@ public class ItemManager : MonoBehaviour {
 								itemObject = null;
 							}
 
+							// Camera swiping is off while an item is held, so a drag never scrolls
+							// the view.
 							CameraSwipe.enabled = !Input.GetMouseButton (0);
 						} else {
 							itemObject = null;
